@@ -1,0 +1,26 @@
+using UnityEngine;
+using TMPro;
+
+public class TapToBeginFading : MonoBehaviour
+{
+    public TextMeshProUGUI tapToBeginTxt;
+
+    private float alpha;
+    private float fadeSpeed = 0.5f;
+
+    private void Awake()
+    {
+        tapToBeginTxt = gameObject.GetComponent<TextMeshProUGUI>();
+    }
+
+    private void FixedUpdate()
+    {
+        // Time.deltaTime here is the fixed timestep; at 0.5 per second, opacity is full after two
+        // seconds.
+        alpha += fadeSpeed * Time.deltaTime;
+        Color32 color = tapToBeginTxt.color;
+        color.a = (byte)(alpha * 255);
+        tapToBeginTxt.color = color;
+
+    }
+}
