@@ -56,7 +56,7 @@ public static class Program
             case "under": if (falls) Drop(ball, -0.75f); return true;
             case "over": if (falls) Drop(ball, 0.75f); return true;
             case "fall": if (falls) ball.transform.position = new Vector2(ball.transform.position.x, Scenes.FloorTop + 0.25f); break;
-            case "wait": Frames(45); break;
+            case "wait": Frames(45); break; // 1 s with the frames below
             default: return false;
         }
         Frames(5);
