@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Moves the player between boxes. Input is read in Update and only raises a flag; the velocity
-/// change happens in FixedUpdate, and a landing on a box re-enables jumping.
+/// Moves the player between boxes. Input is read in Update and only raises a flag, which uses up
+/// the jump; the velocity change happens in FixedUpdate, and a landing on a box re-enables jumping.
 /// </summary>
 public class PlayerJumper : MonoBehaviour
 {       
@@ -118,6 +118,7 @@ public class PlayerJumper : MonoBehaviour
         if(playerOnBoxToBox == "LargeToSmall") { LargeToSmallOverJump = true; } 
         else if(playerOnBoxToBox == "LargeToMedium") { LargeToMediumOverJump = true; }
         else if(playerOnBoxToBox == "LargeToLarge") { LargeToLargeOverJump = true; } 
+        if(!string.IsNullOrEmpty(playerOnBoxToBox)) { canJump = false; }
     }
 
     /// <summary>
@@ -134,6 +135,7 @@ public class PlayerJumper : MonoBehaviour
         if(playerOnBoxToBox == "LargeToSmall") { LargeToSmallTargetJump = true; } 
         else if(playerOnBoxToBox == "LargeToMedium") { LargeToMediumTargetJump = true; }
         else if(playerOnBoxToBox == "LargeToLarge") { LargeToLargeUnderJump = true; } 
+        if(!string.IsNullOrEmpty(playerOnBoxToBox)) { canJump = false; }
     }
 
     /// <summary>
@@ -149,6 +151,7 @@ public class PlayerJumper : MonoBehaviour
         if(playerOnBoxToBox == "LargeToSmall") { LargeToSmallOverJump = true; } 
         else if(playerOnBoxToBox == "LargeToMedium") { LargeToMediumOverJump = true; }
         else if(playerOnBoxToBox == "LargeToLarge") { LargeToLargeTargetJump = true; } 
+        if(!string.IsNullOrEmpty(playerOnBoxToBox)) { canJump = false; }
     }
             
     /// <summary>

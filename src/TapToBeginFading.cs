@@ -16,8 +16,8 @@ public class TapToBeginFading : MonoBehaviour
     private void FixedUpdate()
     {
         // Time.deltaTime here is the fixed timestep; at 0.5 per second, opacity is full after two
-        // seconds.
-        alpha += fadeSpeed * Time.deltaTime;
+        // seconds and stays full.
+        alpha = Mathf.Min(alpha + fadeSpeed * Time.deltaTime, 1f);
         Color32 color = tapToBeginTxt.color;
         color.a = (byte)(alpha * 255);
         tapToBeginTxt.color = color;
