@@ -43,7 +43,7 @@ public class PlayerDeath : MonoBehaviour
     {
         yield return new WaitForSeconds(1.5f);
         // Shows the first child of the canvas found by tag in Start, 1.5 seconds after death.
-        endScoreMenu.gameObject.transform.GetChild(0).gameObject.SetActive(true);
+        endScoreMenu.transform.GetChild(0).gameObject.SetActive(true);
     }
 
     //Function that plays death sound

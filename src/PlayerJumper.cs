@@ -23,18 +23,16 @@ public class PlayerJumper : MonoBehaviour
         PlayerJump_STATUSTOUCH();
         // Pushes the score to the Points component every frame. The object tagged MainCamera must
         // carry Points, or this line throws.
-        mainCamera.gameObject.GetComponent<Points>().playersScore = playerPointsCounter;
+        mainCamera.GetComponent<Points>().playersScore = playerPointsCounter;
     }
 
     /// <summary>
     /// Applies any jump flag raised during Update inside the physics step.
     /// </summary>
     void FixedUpdate(){
-        {
-            FromSmallBoxPlayerJump_DISTANCE();
-            FromMediumBoxPlayerJump_DISTANCE();
-            FromLargeBoxPlayerJump_DISTANCE();
-        }
+        FromSmallBoxPlayerJump_DISTANCE();
+        FromMediumBoxPlayerJump_DISTANCE();
+        FromLargeBoxPlayerJump_DISTANCE();
     } 
 
     /// <summary>

@@ -12,7 +12,7 @@ public class TapToBegin : MonoBehaviour
     private void FirstTap()
     {
         // Lets gravity and collisions move the player.
-        player.gameObject.GetComponent<Rigidbody2D>().isKinematic = false;
+        player.GetComponent<Rigidbody2D>().isKinematic = false;
         scoreObj.SetActive(true);
         // Disabling this object stops further Update calls, so the start runs once.
         gameObject.SetActive(false);
