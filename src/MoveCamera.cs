@@ -9,7 +9,6 @@ public class MoveCamera : MonoBehaviour
     {
         // Leads the target by 2 units at a fixed height of 0.5 and z of -10.
         Vector3 desiredPosition = new Vector3(target.position.x + 2f, 0.5f, -10);
-        Vector3 smoothedPosition = Vector3.Lerp(transform.position, desiredPosition, smoothSpeed * Time.deltaTime);
-        transform.position = smoothedPosition;
+        transform.position = Vector3.Lerp(transform.position, desiredPosition, smoothSpeed * Time.deltaTime);
     }
 }
