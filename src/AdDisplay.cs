@@ -11,11 +11,11 @@ public class AdDisplay : MonoBehaviour
 
     void Start()
     {
-        Requestbanner();
+        RequestBanner();
         RequestInterstitial();
     }
 
-    void Requestbanner()
+    void RequestBanner()
     {
         string adUnitId = "ca-app-pub-0000000000000000/0000000000";
         bannerView = new BannerView(adUnitId, AdSize.Banner, AdPosition.Top);

@@ -13,7 +13,7 @@ public class MakeTransparent : MonoBehaviour
     {
         if (startTrans)
         {
-            BoxTranspareny();
+            BoxTransparency();
         }
     }
 
@@ -33,7 +33,7 @@ public class MakeTransparent : MonoBehaviour
         startTrans = false;
     }
 
-    void BoxTranspareny()
+    void BoxTransparency()
     {
         Color newColour = gameObject.GetComponent<Renderer>().material.color;
         newColour.a -= transparentFadeSpeed * Time.deltaTime;

@@ -29,10 +29,10 @@ public class Raycast : MonoBehaviour
         // both rays start from last frame's origin, which is zero on the first frame.
         CastRayUp();
         CastRayRight();
-        SourceRayLength();
+        SourceRayOrigin();
     }
 
-    private void SourceRayLength()
+    private void SourceRayOrigin()
     {
         if (gameObject.tag == "Large")
         {
